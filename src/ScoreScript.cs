@@ -1,0 +1,25 @@
+using UnityEngine;
+using TMPro;
+
+public class ScoreScript : MonoBehaviour
+{
+    public TextMeshProUGUI scoreText;
+
+    void OnEnable()
+    {
+        // The event fires only on changes, so draw the current value now.
+        UpdateScoreText(GameManager.score);
+        GameManager.OnScoreChange += new GameManager.ScoreEvent(UpdateScoreText);
+    }
+
+    void OnDisable()
+    {
+        // Unsubscribing stops updates while disabled.
+        GameManager.OnScoreChange -= new GameManager.ScoreEvent(UpdateScoreText);
+    }
+
+    void UpdateScoreText(int score)
+    {
+        scoreText.text = "SCORE: " + score;
+    }
+}
