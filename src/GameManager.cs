@@ -132,12 +132,14 @@ public class GameManager : MonoBehaviour
 	{
 		// The total is capped at 5, which is also the starting count.
 		ballsLeft = Mathf.Min(5, ballsLeft + amount);
+		PlayerPrefs.SetInt("game_ballsLeft", ballsLeft);
 		OnBallsLeftChange.Invoke(ballsLeft);
 	}
 
 	public static void AddScore( int amount )
 	{
 		score += amount;
+		PlayerPrefs.SetInt("game_score", score);
 		OnScoreChange.Invoke(score);
 	}
 
