@@ -86,7 +86,7 @@ public static class Program
 				Console.WriteLine("unknown command: " + words[0]);
 				return;
 		}
-		for (int i = 0; i < frames && !Application.quitCalled; i++) {
+		for (int i = 0; i < frames; i++) {
 			Application.Frame();
 		}
 	}
