@@ -105,14 +105,19 @@ public static class Program
 
 	static string Describe(GameObject obj)
 	{
+		Text text = obj.GetComponent<Text>();
+		Toggle toggle = obj.GetComponent<Toggle>();
+		Button button = obj.GetComponent<Button>();
+		Sprite sprite = obj.GetComponent<SpriteRenderer>()?.sprite;
+		RectTransform rect = obj.GetComponent<RectTransform>();
+		string shown = obj.GetComponent<TextMeshProUGUI>()?.text ?? obj.GetComponent<TMP_InputField>()?.text ?? text?.text;
 		string line = string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##})", obj.name, obj.transform.position.x, obj.transform.position.y);
-		string text = obj.GetComponent<TextMeshProUGUI>()?.text ?? obj.GetComponent<TMP_InputField>()?.text ?? obj.GetComponent<Text>()?.text;
-		if (text != null) line += " text \"" + text.Replace("\n", "\\n") + "\"";
-		if (obj.GetComponent<Text>() != null) line += string.Format(CultureInfo.InvariantCulture, " alpha {0:0.##}", obj.GetComponent<Text>().alpha);
-		if (obj.GetComponent<Toggle>() != null) line += obj.GetComponent<Toggle>().isOn ? " on" : " off";
-		if (obj.GetComponent<Button>() != null) line += obj.GetComponent<Button>().interactable ? " interactable" : " not interactable";
-		if (obj.GetComponent<SpriteRenderer>()?.sprite != null) line += " sprite " + obj.GetComponent<SpriteRenderer>().sprite.name;
-		if (obj.GetComponent<RectTransform>() != null) line += " width " + obj.GetComponent<RectTransform>().width;
+		if (shown != null) line += " text \"" + shown.Replace("\n", "\\n") + "\"";
+		if (text != null) line += string.Format(CultureInfo.InvariantCulture, " alpha {0:0.##}", text.alpha);
+		if (toggle != null) line += toggle.isOn ? " on" : " off";
+		if (button != null) line += button.interactable ? " interactable" : " not interactable";
+		if (sprite != null) line += " sprite " + sprite.name;
+		if (rect != null) line += " width " + rect.width;
 		return line;
 	}
 
