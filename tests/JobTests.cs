@@ -142,7 +142,7 @@ public class JobTests : Play
 		StartPlaying(1);
 		Assert.Equal(new Vector2(0f, 2f), (Vector2)Live("object_ball").transform.position);
 		Assert.Equal(256f, Live("ballsLeft").GetComponent<RectTransform>().width);
-		StartPlaying(4);
+		LoseBalls(4);
 		Assert.Equal(0, GameManager.ballsLeft);
 		Assert.Null(Live("gameOverMenu"));
 		Do("move object_ball 0 -5");
@@ -179,7 +179,7 @@ public class JobTests : Play
 		PlayerPrefs.SetString("highscore_defaultName", "Rex");
 		StartPlaying();
 		Do("wait 4.1", "hit object_enemy_cat 0 -5");
-		StartPlaying(6);
+		LoseBalls(6);
 		Assert.StartsWith("NEW HIGHSCORE!\n\n100 points\nRank: 1", Text("highscoreText"));
 		Assert.Equal("Rex", Live("name").GetComponent<TMP_InputField>().text);
 		Do("type name Max", "click ok");

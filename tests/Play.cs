@@ -51,7 +51,12 @@ public abstract class Play
 	protected void StartPlaying(int ballsToLose = 0)
 	{
 		Do("click start", "tap 540 960");
-		for (int i = 0; i < ballsToLose; i++) {
+		LoseBalls(ballsToLose);
+	}
+
+	protected void LoseBalls(int count)
+	{
+		for (int i = 0; i < count; i++) {
 			Do("move object_ball 0 -5");
 		}
 	}

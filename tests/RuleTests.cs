@@ -23,7 +23,7 @@ public class RuleTests : Play
 		}
 		StartPlaying();
 		Do("wait 4.1", "hit object_enemy_cat 0 -5");
-		StartPlaying(6);
+		LoseBalls(6);
 		Assert.Contains(verdict, Text("highscoreText"));
 		Do("type name Max", "click ok");
 		Assert.Equal("Highscores:\n\n" + table, Text("highscores"));
