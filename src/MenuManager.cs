@@ -12,10 +12,11 @@ public class MenuManager : MonoBehaviour
 
 	void OnEnable()
 	{
-		// All menus are hidden first, since menuState may not match what is shown.
+		// All menus are hidden and menuState cleared, since menuState may not match what is shown.
 		mainMenu.SetActive(false);
 		gameOverMenu.SetActive(false);
 		levelMenu.SetActive(false);
+		menuState = MenuStates.None;
 		SetActiveMenu(initialState);
 	}
 

@@ -9,6 +9,7 @@ public class RewardedAdButton : MonoBehaviour, IUnityAdsListener
     public string myPlacementId = "InBetweenLevelsBonus1";
 
     Button myButton;
+    bool adShown;
 
     void Start()
     {
@@ -32,6 +33,7 @@ public class RewardedAdButton : MonoBehaviour, IUnityAdsListener
     // Show the ad when the customer touches the button
     void ShowRewardedVideo()
     {
+        adShown = true;
         Advertisement.Show(myPlacementId);
     }
 
@@ -46,6 +48,9 @@ public class RewardedAdButton : MonoBehaviour, IUnityAdsListener
 
     public void OnUnityAdsDidFinish(string placementId, ShowResult showResult)
     {
+        // Callbacks arrive for every placement and every listener, so only the ad this button showed counts.
+        if (placementId != myPlacementId || !adShown) return;
+
         // With 5 balls the reward is 2000 points, with 4 it is 1000 points and a ball, below 4 it
         // is two balls. Above 5 gives nothing.
         if (showResult == ShowResult.Finished)

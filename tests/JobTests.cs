@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -13,6 +14,9 @@ public class JobTests : Play
 	[Fact]
 	public void StartingAGameBeginsLevelOneWithFiveBallsPausedUntilTheOverlayIsTapped()
 	{
+		GameObject menuManager = Live("MenuManager");
+		menuManager.SetActive(false);
+		menuManager.SetActive(true);
 		Do("click start", "wait 1");
 		Assert.Equal((0, 5, 1), (GameManager.score, GameManager.ballsLeft, GameManager.level));
 		Assert.True(GameManager.paused);
@@ -168,6 +172,9 @@ public class JobTests : Play
 		StartPlaying(1);
 		PlayThroughLevels(2);
 		Assert.EndsWith("1 extra ball and 1000 points?", Text("levelText"));
+		Advertisement.Show("otherPlacement");
+		Do("wait 0.02");
+		Assert.Equal((2, 0, 4), (GameManager.level, GameManager.score, GameManager.ballsLeft));
 		Do("click watchAd");
 		Assert.Equal((3, 1000, 5), (GameManager.level, GameManager.score, GameManager.ballsLeft));
 		Assert.Equal(4, GameObject.sceneObjects.Count(o => o.activeInHierarchy && o.name == "spawnPoint(Clone)"));
