@@ -94,7 +94,7 @@ public static class Program
 	static GameObject Find(string name, bool withCollider = false)
 	{
 		GameObject obj = GameObject.sceneObjects.FirstOrDefault(o => o.activeInHierarchy && o.name == name
-			&& (!withCollider || (o.GetComponent<Collider2D>() != null && o.GetComponent<Collider2D>().enabled)));
+			&& (!withCollider || o.GetComponent<Collider2D>()?.enabled == true));
 		if (obj == null) {
 			Console.WriteLine("no live object " + name);
 		}
