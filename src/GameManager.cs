@@ -12,7 +12,7 @@ public class GameManager : MonoBehaviour
     public static Tasks task = Tasks.Reset;
 	public delegate void PauseEvent(bool isPaused);
 	public static event PauseEvent OnPauseEvent;
-	public delegate void ScoreEvent(int offset);
+	public delegate void ScoreEvent(int score);
 	public static event ScoreEvent OnScoreChange;
 	public delegate void SetBallsLeft(int ballsLeft);
 	public static event SetBallsLeft OnBallsLeftChange;

@@ -9,13 +9,13 @@ public class ScoreScript : MonoBehaviour
     {
         // The event fires only on changes, so draw the current value now.
         UpdateScoreText(GameManager.score);
-        GameManager.OnScoreChange += new GameManager.ScoreEvent(UpdateScoreText);
+        GameManager.OnScoreChange += UpdateScoreText;
     }
 
     void OnDisable()
     {
         // Unsubscribing stops updates while disabled.
-        GameManager.OnScoreChange -= new GameManager.ScoreEvent(UpdateScoreText);
+        GameManager.OnScoreChange -= UpdateScoreText;
     }
 
     void UpdateScoreText(int score)
