@@ -20,7 +20,6 @@ public class HasHighscoreScript : MonoBehaviour
 
     private void OnEnable()
     {
-        Highscore[] hi = new Highscore[3];
         int score1 = PlayerPrefs.GetInt("highscore1_score");
         int score2 = PlayerPrefs.GetInt("highscore2_score");
         int score3 = PlayerPrefs.GetInt("highscore3_score");
